@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Tilemaps;
+
+public class WaterFade : MonoBehaviour
+{
+    Tilemap theSprite;
+    private float colorValue;
+    public float fadeMin = 160.0f;
+    public float fadeMax = 220.0f;
+    public float speed = 1.0f;
+    public AnimationCurve curve;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        theSprite = GetComponent<Tilemap>();
+        colorValue = fadeMin;
+        theSprite.color = new Color (1, 1, 1, colorValue/255);
+        StartCoroutine(Fade());
+    }
+
+    IEnumerator Fade()
+    {
+        bool goingUp = true;
+        float journey = 0f;
+        while (true) {
+            journey += Time.deltaTime;
+
+            float percent = Mathf.Clamp01(journey / speed);
+            float curvePercent = curve.Evaluate(percent);
+            if(goingUp){
+                 theSprite.color = new Color(1, 1, 1, Mathf.LerpUnclamped(fadeMin, fadeMax, curvePercent) / 255f);
+            }else{
+                 theSprite.color = new Color(1, 1, 1, Mathf.LerpUnclamped(fadeMax, fadeMin, curvePercent) / 255f);
+            }
+
+            if(journey >= speed){
+                goingUp = !goingUp;
+                journey = 0f;
+            }
+
+            yield return null;
+        }
+    }
+}
