@@ -37,7 +37,9 @@ namespace UnityEngine
         {
             transform.position = (Vector2)transform.position + step;
             Collider2D own = GetComponent<Collider2D>();
-            Collider2D wall = Engine.Active<Collider2D>().FirstOrDefault(c => own != null && !own.isTrigger && !c.isTrigger && c != own && own.Touches(c, -1e-4f));
+            if (own == null || own.isTrigger)
+                return;
+            Collider2D wall = Engine.Active<Collider2D>().FirstOrDefault(c => !c.isTrigger && c != own && own.Touches(c, -1e-4f));
             if (wall == null)
                 return;
             Vector3 position = transform.position, other = wall.transform.position;
