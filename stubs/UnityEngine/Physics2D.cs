@@ -40,7 +40,7 @@ namespace UnityEngine
             if (own == null || own.isTrigger)
                 return;
             Collider2D wall = Engine.Active<Collider2D>().FirstOrDefault(c => !c.isTrigger && c != own && own.Touches(c, -1e-4f));
-            if (wall == null)
+            if (wall == null || step.x == 0f && step.y == 0f)
                 return;
             Vector3 position = transform.position, other = wall.transform.position;
             if (step.x != 0f)
