@@ -47,7 +47,7 @@ namespace UnityEngine
 
         internal static List<T> Active<T>() where T : Component
         {
-            return objects.Where(o => o.activeSelf && !joining.Contains(o)).SelectMany(o => o.components.OfType<T>())
+            return activeObjects.Where(o => !joining.Contains(o)).SelectMany(o => o.components.OfType<T>())
                 .Where(c => c is not Behaviour b || b.enabled).ToList();
         }
 
