@@ -51,6 +51,8 @@ public class PlayerMovement : MonoBehaviour
                 currentSpeed = movementSpeed;
                 currentMaxVelocity = maxVelocity;
                 jumpForce = maxJumpforce;
+                if(inWater)
+                    SetPlayerInWater();
             }
         }
 
@@ -62,7 +64,7 @@ public class PlayerMovement : MonoBehaviour
                 anim.SetInteger("State",3);
             }
 
-            if(rigid.velocity.x < currentMaxVelocity)
+            if(Mathf.Abs(rigid.velocity.x) < currentMaxVelocity)
                 rigid.AddForce(new Vector2(Input.GetAxis("HorizontalController") * currentSpeed * Time.deltaTime, 0));
 
 
@@ -107,7 +109,7 @@ public class PlayerMovement : MonoBehaviour
                 anim.SetInteger("State",3);
             }
 
-            if(rigid.velocity.x < currentMaxVelocity)
+            if(Mathf.Abs(rigid.velocity.x) < currentMaxVelocity)
                 rigid.AddForce(new Vector2(Input.GetAxis("HorizontalKeyboard") * currentSpeed * Time.deltaTime, 0));
 
 

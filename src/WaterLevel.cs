@@ -43,8 +43,10 @@ public class WaterLevel : MonoBehaviour
     void StartFlow() {
         Debug.Log("Flow Started.");
         flowMultiplier++;
-        timerCoroutine = Flow();
-        StartCoroutine(timerCoroutine);
+        if (flowMultiplier == 1) {
+            timerCoroutine = Flow();
+            StartCoroutine(timerCoroutine);
+        }
     }
 
     void StopFlow() {

@@ -20,8 +20,9 @@ public class PlayerTests : GameTest
         Assert.False(Get<AudioSource>("Player1").isPlaying);
         Assert.Equal(0, anim.GetInteger("State"));
         Input.SetAxis("HorizontalKeyboard", -1f);
-        Engine.Run(0.5f);
+        Engine.Run(1.5f);
         Assert.Equal((1, 1), (anim.GetInteger("State"), anim.GetInteger("Direction")));
+        Assert.InRange(Get<Rigidbody2D>("Player1").velocity.x, -3.2f, -2.5f);
     }
 
     [Fact]
@@ -124,6 +125,7 @@ public class PlayerTests : GameTest
     [Fact]
     public void FallingCrabStunsThePlayerForFiveSeconds()
     {
+        Find("Water1").transform.position = new Vector3(-6f, 0.5f, 0f);
         for (int frame = 0; frame < 960 && Find("Crab(Clone)") == null; frame++)
             Engine.Run(1 / 60f);
         Assert.NotNull(Find("Crab(Clone)"));
@@ -136,6 +138,6 @@ public class PlayerTests : GameTest
         Assert.Equal(-6f, player.position.x, 2);
         MoveTo("Player1", -3f);
         Engine.Run(5f);
-        Assert.True(player.position.x > -2f);
+        Assert.InRange(Get<Rigidbody2D>("Player1").velocity.x, 0.5f, 1.6f);
     }
 }

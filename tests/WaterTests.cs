@@ -35,9 +35,14 @@ public class WaterTests : GameTest
     {
         Transform water = Find("Water2").transform;
         Flow(GameManager.Player.Player2, true);
+        Flow(GameManager.Player.Player2, true);
         Engine.Run(1f);
         Flow(GameManager.Player.Player2, false);
         float height = water.position.y;
+        Engine.Run(1f);
+        Assert.Equal(height + 0.5f, water.position.y, 2);
+        Flow(GameManager.Player.Player2, false);
+        height = water.position.y;
         Engine.Run(1f);
         Assert.Equal(height, water.position.y);
     }
