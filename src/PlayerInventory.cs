@@ -10,7 +10,7 @@ public class PlayerInventory : MonoBehaviour
     [SerializeField] List<Item.ItemType> inventory;
     [SerializeField] bool controller = true;
     [SerializeField] float pickupDistance = 1f;
-    string inputThing = "Controller";
+    string inputDevice = "Controller";
 
     // Start is called before the first frame update
     void Start()
@@ -26,13 +26,13 @@ public class PlayerInventory : MonoBehaviour
     {
         if(controller)
         {
-            inputThing = "Controller";
+            inputDevice = "Controller";
         }
         else
         {
-            inputThing = "Keyboard";
+            inputDevice = "Keyboard";
         }
-        if(Input.GetButtonDown("Slot1" + inputThing))
+        if(Input.GetButtonDown("Slot1" + inputDevice))
         {
             if(inventory[0] != Item.ItemType.None) //drop item
             {
@@ -52,19 +52,19 @@ public class PlayerInventory : MonoBehaviour
                         break;
                 }
             }
-            Collider2D FirstCheck = Physics2D.OverlapCircle(transform.position, pickupDistance, LayerMask.GetMask("ItemPickup"));
-            if(FirstCheck != null) //pick up new
+            Collider2D pickup = Physics2D.OverlapCircle(transform.position, pickupDistance, LayerMask.GetMask("ItemPickup"));
+            if(pickup != null) //pick up new
             {
-                inventory[0] = FirstCheck.GetComponent<Item>().item;
-                FirstCheck.GetComponent<Item>().playSound();
-                Destroy(FirstCheck.gameObject);
+                inventory[0] = pickup.GetComponent<Item>().item;
+                pickup.GetComponent<Item>().playSound();
+                Destroy(pickup.gameObject);
             }
             else
             {
-                inventory[0] = 0;
+                inventory[0] = Item.ItemType.None;
             }
         }
-        if(Input.GetButtonDown("Slot2" + inputThing))
+        if(Input.GetButtonDown("Slot2" + inputDevice))
         {
             if(inventory[1] != Item.ItemType.None) //drop item
             {
@@ -84,16 +84,16 @@ public class PlayerInventory : MonoBehaviour
                         break;
                 }
             }
-            Collider2D FirstCheck = Physics2D.OverlapCircle(transform.position, pickupDistance, LayerMask.GetMask("ItemPickup"));
-            if(FirstCheck != null) //pick up new
+            Collider2D pickup = Physics2D.OverlapCircle(transform.position, pickupDistance, LayerMask.GetMask("ItemPickup"));
+            if(pickup != null) //pick up new
             {
-                inventory[1] = FirstCheck.GetComponent<Item>().item;
-                FirstCheck.GetComponent<Item>().playSound();
-                Object.Destroy(FirstCheck.gameObject);
+                inventory[1] = pickup.GetComponent<Item>().item;
+                pickup.GetComponent<Item>().playSound();
+                Object.Destroy(pickup.gameObject);
             }
             else
             {
-                inventory[1] = 0;
+                inventory[1] = Item.ItemType.None;
             }
         }
     }
