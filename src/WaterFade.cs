@@ -5,7 +5,7 @@ using UnityEngine.Tilemaps;
 
 public class WaterFade : MonoBehaviour
 {
-    Tilemap theSprite;
+    Tilemap tilemap;
     private float colorValue;
     public float fadeMin = 160.0f;
     public float fadeMax = 220.0f;
@@ -15,9 +15,9 @@ public class WaterFade : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        theSprite = GetComponent<Tilemap>();
+        tilemap = GetComponent<Tilemap>();
         colorValue = fadeMin;
-        theSprite.color = new Color (1, 1, 1, colorValue/255);
+        tilemap.color = new Color (1, 1, 1, colorValue/255);
         StartCoroutine(Fade());
     }
 
@@ -31,9 +31,9 @@ public class WaterFade : MonoBehaviour
             float percent = Mathf.Clamp01(journey / speed);
             float curvePercent = curve.Evaluate(percent);
             if(goingUp){
-                 theSprite.color = new Color(1, 1, 1, Mathf.LerpUnclamped(fadeMin, fadeMax, curvePercent) / 255f);
+                 tilemap.color = new Color(1, 1, 1, Mathf.LerpUnclamped(fadeMin, fadeMax, curvePercent) / 255f);
             }else{
-                 theSprite.color = new Color(1, 1, 1, Mathf.LerpUnclamped(fadeMax, fadeMin, curvePercent) / 255f);
+                 tilemap.color = new Color(1, 1, 1, Mathf.LerpUnclamped(fadeMax, fadeMin, curvePercent) / 255f);
             }
 
             if(journey >= speed){
