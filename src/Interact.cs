@@ -18,7 +18,7 @@ public class Interact : MonoBehaviour
 
     protected SpriteRenderer myRenderer;
     protected AudioSource myAudio;
-    System.Collections.IEnumerator timerCoroutine;
+    IEnumerator timerCoroutine;
 
     // Start is called before the first frame update
     void Start()

@@ -11,7 +11,7 @@ public class WaterLevel : MonoBehaviour
     private float currentFlow = 0.0f;
     private int flowMultiplier = 0;
 
-    System.Collections.IEnumerator timerCoroutine;
+    IEnumerator timerCoroutine;
     private Rigidbody2D myRigidbody;
 
      void Start() {
@@ -57,7 +57,7 @@ public class WaterLevel : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator Flow() {
+    IEnumerator Flow() {
         Debug.Log(name + " is flowing.");
         bool running = true;
         while (running) {
